@@ -223,6 +223,7 @@ namespace Grid.Tests
             Connect();
             Get<TextBox>("tb_namespace").Text = "Shop";
             Choose("uiListBox_d", "ShopDB");
+            Assert.NotEmpty(Items("uiListBox_t"));
             Key(form, Keys.Alt | Keys.Z);
             string text = Output.Trim();
             Assert.StartsWith("using System;", text);
@@ -242,6 +243,7 @@ namespace Grid.Tests
             }
             Connect();
             Choose("uiListBox_d", "SchoolDB");
+            Assert.NotEmpty(Items("uiListBox_t"));
             using (Answer("文件生成完成", DialogResult.No))
             {
                 Key(form, Keys.Alt | Keys.V);
