@@ -140,11 +140,15 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// Sends the tokens as a tabular result, split into packets of the client's size.
+        /// Sends the tokens, or the bytes, as a tabular result, split into packets of the client's size.
         /// </summary>
         private void Send(Tokens tokens)
         {
-            byte[] data = tokens.ToArray();
+            Send(tokens.ToArray());
+        }
+
+        private void Send(byte[] data)
+        {
             int chunk = packetSize - 8;
             for (int at = 0, id = 1; at == 0 || at < data.Length; at += chunk, id++)
             {
@@ -174,13 +178,7 @@ namespace SqlServerStandIn
                 2,
                 0
             };
-            var packet = new byte[data.Length + 8];
-            packet[0] = 0x04;
-            packet[1] = 0x01;
-            packet[3] = (byte)packet.Length;
-            packet[6] = 1;
-            Array.Copy(data, 0, packet, 8, data.Length);
-            stream.Write(packet, 0, packet.Length);
+            Send(data);
         }
 
         private static string LoginField(byte[] m, int at)
