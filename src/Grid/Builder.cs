@@ -145,9 +145,9 @@ namespace Grid
             str.AppendLine(str1 + "return -1");
             str.AppendLine(str1 + "end");
             str.AppendLine(str1 + @"delete from " + tname);
-            // Appends a comma to the id list and matches ",id," style fragments, so "3,12" deletes
-            // ids 3 and 12.
-            str.AppendLine(str1 + "where @id +',' like '%' + cast(id as varchar(30)) + ',%'");
+            // Wraps the id list in commas and matches ",id," fragments, so "3,12" deletes ids 3 and
+            // 12 and not 2.
+            str.AppendLine(str1 + "where ',' + @id + ',' like '%,' + cast(id as varchar(30)) + ',%'");
             str.AppendLine(str1 + "set @msg = '批量删除成功'");
             str.AppendLine(str1 + "print @msg");
             str.AppendLine("end");

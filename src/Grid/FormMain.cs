@@ -23,7 +23,7 @@ namespace Grid
         public string publicLink;
 
         /// <summary>
-        /// Replaced on every connect click; StopLink aborts whichever thread was stored last.
+        /// Replaced on every connect click; a disconnect click hands the stored one to StopLink.
         /// </summary>
         private Thread progressThread;
 
@@ -420,6 +420,7 @@ namespace Grid
             }
             catch (Exception ex)
             {
+                this.publicSC.Close();
                 MessageBox.Show(ex.Message);
             }
             // This runs even when the query above failed. The button then still switches to str3,
@@ -558,9 +559,9 @@ namespace Grid
             this.publicLink = this.clink;
         }
 
-        public void StopLink()
+        public void StopLink(object thread)
         {
-            this.progressThread.Abort();
+            ((Thread)thread).Abort();
         }
 
         public void UIReload()
@@ -579,11 +580,12 @@ namespace Grid
                 this.SetOnly(false);
                 this.uiButton_link.Text = this.str1;
                 // StopLink runs on its own background thread so the click handler returns without
-                // waiting for the connect thread.
-                new Thread(new ThreadStart(this.StopLink))
+                // waiting for the connect thread. It is handed this click's connect thread, so a
+                // connect click that comes before it runs keeps its own thread.
+                new Thread(new ParameterizedThreadStart(this.StopLink))
                 {
                     IsBackground = true
-                }.Start();
+                }.Start(this.progressThread);
                 this.uiButton_link.Text = this.str1;
                 // ReloadDB(null) detaches DataSource first. A WinForms ListBox throws when Items
                 // is modified while a DataSource is bound, so the Items.Clear below depends on

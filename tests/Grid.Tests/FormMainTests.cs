@@ -215,6 +215,7 @@ namespace Grid.Tests
             Key(form, Keys.Alt | Keys.D);
             Assert.Contains("create procedure OrderInfoDelete", Output);
             Assert.Contains("delete from OrderInfo", Output);
+            Assert.Contains("where ',' + @id + ',' like '%,' + cast(id as varchar(30)) + ',%'", Output);
         }
 
         [Fact]
