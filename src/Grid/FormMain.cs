@@ -126,17 +126,17 @@ namespace Grid
             this.InitializeComponent();
             // UserPaint with AllPaintingInWmPaint and DoubleBuffer turns on double-buffered
             // drawing for the form.
-            base.SetStyle(ControlStyles.UserPaint, true);
-            base.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
-            base.SetStyle(ControlStyles.DoubleBuffer, true);
-            base.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
+            this.SetStyle(ControlStyles.UserPaint, true);
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            this.SetStyle(ControlStyles.DoubleBuffer, true);
+            this.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             this.Text = "NetAutoCode（自动生成C#实体类和SQL Server的增删改查的存储过程）";
             this.uiRichTextBox1.Text = "";
             this.tb_namespace.Text = "";
             // This overrides the borderless style the designer sets, so the window can be resized.
-            base.FormBorderStyle = FormBorderStyle.Sizable;
+            this.FormBorderStyle = FormBorderStyle.Sizable;
             this.uiCheckBox1.Checked = true;
-            base.KeyPreview = true;
+            this.KeyPreview = true;
             // Setting Text to "" fires TextChanged, which rebuilds the lists from the
             // field-initialized caches. Those caches are still empty at this point.
             this.uiTextBox_d.Text = "";
@@ -183,8 +183,7 @@ namespace Grid
 
         private void RbClass_CheckedChanged(object sender, EventArgs e)
         {
-            bool flag = this.rbClass.Checked;
-            if (flag)
+            if (this.rbClass.Checked)
             {
                 this.RunClass();
             }
@@ -204,8 +203,7 @@ namespace Grid
 
         private void RbDelete_CheckedChanged(object sender, EventArgs e)
         {
-            bool flag = this.rbDelete.Checked;
-            if (flag)
+            if (this.rbDelete.Checked)
             {
                 this.RunDelete();
             }
@@ -225,8 +223,7 @@ namespace Grid
 
         private void RbUpdate_CheckedChanged(object sender, EventArgs e)
         {
-            bool flag = this.rbUpdate.Checked;
-            if (flag)
+            if (this.rbUpdate.Checked)
             {
                 this.RunUpdate();
             }
@@ -246,8 +243,7 @@ namespace Grid
 
         private void RbGet_CheckedChanged(object sender, EventArgs e)
         {
-            bool flag = this.rbGet.Checked;
-            if (flag)
+            if (this.rbGet.Checked)
             {
                 this.RunGet();
             }
@@ -256,17 +252,14 @@ namespace Grid
 
         private void UiTextBox_d_KeyDown(object sender, KeyEventArgs e)
         {
-            bool flag = this.uiListBox_d.Items.Count <= 0;
-            if (!flag)
+            if (this.uiListBox_d.Items.Count > 0)
             {
-                bool flag2 = e.KeyData == Keys.Down;
-                if (flag2)
+                if (e.KeyData == Keys.Down)
                 {
                     // The selection wraps around. Down from the last item goes to 0, and Down with
                     // nothing selected (-1) goes to 0. Up from 0 or -1 goes to Count-1. An empty
                     // list is skipped above, so Count-1 is never -1 here.
-                    bool flag3 = this.uiListBox_d.SelectedIndex >= this.uiListBox_d.Items.Count - 1;
-                    if (flag3)
+                    if (this.uiListBox_d.SelectedIndex >= this.uiListBox_d.Items.Count - 1)
                     {
                         this.uiListBox_d.SelectedIndex = 0;
                     }
@@ -275,53 +268,37 @@ namespace Grid
                         this.uiListBox_d.SelectedIndex++;
                     }
                 }
-                else
+                else if (e.KeyData == Keys.Up)
                 {
-                    bool flag4 = e.KeyData == Keys.Up;
-                    if (flag4)
+                    if (this.uiListBox_d.SelectedIndex <= 0)
                     {
-                        bool flag5 = this.uiListBox_d.SelectedIndex <= 0;
-                        if (flag5)
-                        {
-                            this.uiListBox_d.SelectedIndex = this.uiListBox_d.Items.Count - 1;
-                        }
-                        else
-                        {
-                            this.uiListBox_d.SelectedIndex--;
-                        }
+                        this.uiListBox_d.SelectedIndex = this.uiListBox_d.Items.Count - 1;
                     }
                     else
                     {
-                        bool flag6 = e.KeyData == Keys.Home;
-                        if (flag6)
-                        {
-                            this.uiListBox_d.SelectedIndex = 0;
-                        }
-                        else
-                        {
-                            bool flag7 = e.KeyData == Keys.End;
-                            if (flag7)
-                            {
-                                this.uiListBox_d.SelectedIndex = this.uiListBox_d.Items.Count - 1;
-                            }
-                        }
+                        this.uiListBox_d.SelectedIndex--;
                     }
+                }
+                else if (e.KeyData == Keys.Home)
+                {
+                    this.uiListBox_d.SelectedIndex = 0;
+                }
+                else if (e.KeyData == Keys.End)
+                {
+                    this.uiListBox_d.SelectedIndex = this.uiListBox_d.Items.Count - 1;
                 }
             }
         }
 
         private void UiTextBox_t_KeyDown(object sender, KeyEventArgs e)
         {
-            bool flag = this.uiListBox_t.Items.Count <= 0;
-            if (!flag)
+            if (this.uiListBox_t.Items.Count > 0)
             {
-                bool flag2 = e.KeyData == Keys.Down;
-                if (flag2)
+                if (e.KeyData == Keys.Down)
                 {
                     // Same wrap-around rules as the database filter box, applied to the table
                     // list.
-                    bool flag3 = this.uiListBox_t.SelectedIndex >= this.uiListBox_t.Items.Count - 1;
-                    if (flag3)
+                    if (this.uiListBox_t.SelectedIndex >= this.uiListBox_t.Items.Count - 1)
                     {
                         this.uiListBox_t.SelectedIndex = 0;
                     }
@@ -330,37 +307,24 @@ namespace Grid
                         this.uiListBox_t.SelectedIndex++;
                     }
                 }
-                else
+                else if (e.KeyData == Keys.Up)
                 {
-                    bool flag4 = e.KeyData == Keys.Up;
-                    if (flag4)
+                    if (this.uiListBox_t.SelectedIndex <= 0)
                     {
-                        bool flag5 = this.uiListBox_t.SelectedIndex <= 0;
-                        if (flag5)
-                        {
-                            this.uiListBox_t.SelectedIndex = this.uiListBox_t.Items.Count - 1;
-                        }
-                        else
-                        {
-                            this.uiListBox_t.SelectedIndex--;
-                        }
+                        this.uiListBox_t.SelectedIndex = this.uiListBox_t.Items.Count - 1;
                     }
                     else
                     {
-                        bool flag6 = e.KeyData == Keys.Home;
-                        if (flag6)
-                        {
-                            this.uiListBox_t.SelectedIndex = 0;
-                        }
-                        else
-                        {
-                            bool flag7 = e.KeyData == Keys.End;
-                            if (flag7)
-                            {
-                                this.uiListBox_t.SelectedIndex = this.uiListBox_t.Items.Count - 1;
-                            }
-                        }
+                        this.uiListBox_t.SelectedIndex--;
                     }
+                }
+                else if (e.KeyData == Keys.Home)
+                {
+                    this.uiListBox_t.SelectedIndex = 0;
+                }
+                else if (e.KeyData == Keys.End)
+                {
+                    this.uiListBox_t.SelectedIndex = this.uiListBox_t.Items.Count - 1;
                 }
             }
         }
@@ -368,8 +332,7 @@ namespace Grid
         private void ReloadDB(ArrayList list)
         {
             this.uiListBox_d.DataSource = list;
-            bool flag = list == null;
-            if (flag)
+            if (list == null)
             {
                 // Tag holds the unit text shown after the count. A null list is shown as a count
                 // of 0.
@@ -384,8 +347,7 @@ namespace Grid
         private void ReloadTA(ArrayList list)
         {
             this.uiListBox_t.DataSource = list;
-            bool flag = list == null;
-            if (flag)
+            if (list == null)
             {
                 this.label_t.Text = "0" + this.label_t.Tag.ToString();
             }
@@ -432,8 +394,7 @@ namespace Grid
 
         private void SetOnly(bool only)
         {
-            bool flag = only;
-            if (flag)
+            if (only)
             {
                 this.tb_adress.ReadOnly = true;
                 this.tb_adress.TabStop = false;
@@ -466,23 +427,14 @@ namespace Grid
             get
             {
                 string text = ";Connection Timeout = 2";
-                bool @checked = this.uiCheckBox1.Checked;
                 string result;
-                if (@checked)
+                if (this.uiCheckBox1.Checked)
                 {
                     // GetAllTable and GetTable read this property, so they always query the
                     // database selected at the moment of the call.
-                    bool flag = this.uiListBox_d.Items.Count > 0 && this.uiListBox_d.SelectedIndex != -1;
-                    if (flag)
+                    if (this.uiListBox_d.Items.Count > 0 && this.uiListBox_d.SelectedIndex != -1)
                     {
-                        result = string.Concat(new string[]
-                        {
-                            "Data Source=",
-                            this.tb_adress.Text,
-                            ";Integrated Security=SSPI;Initial Catalog=",
-                            this.uiListBox_d.SelectedItem?.ToString(),
-                            text
-                        });
+                        result = "Data Source=" + this.tb_adress.Text + ";Integrated Security=SSPI;Initial Catalog=" + this.uiListBox_d.SelectedItem?.ToString() + text;
                     }
                     else
                     {
@@ -491,34 +443,13 @@ namespace Grid
                 }
                 else
                 {
-                    bool flag2 = this.uiListBox_d.Items.Count > 0 && this.uiListBox_d.SelectedIndex != -1;
-                    if (flag2)
+                    if (this.uiListBox_d.Items.Count > 0 && this.uiListBox_d.SelectedIndex != -1)
                     {
-                        result = string.Concat(new string[]
-                        {
-                            "server=",
-                            this.tb_adress.Text,
-                            ";uid=",
-                            this.tb_account.Text,
-                            ";password=",
-                            this.tb_password.Text,
-                            ";database=",
-                            this.uiListBox_d.SelectedItem?.ToString(),
-                            text
-                        });
+                        result = "server=" + this.tb_adress.Text + ";uid=" + this.tb_account.Text + ";password=" + this.tb_password.Text + ";database=" + this.uiListBox_d.SelectedItem?.ToString() + text;
                     }
                     else
                     {
-                        result = string.Concat(new string[]
-                        {
-                            "server=",
-                            this.tb_adress.Text,
-                            ";uid=",
-                            this.tb_account.Text,
-                            ";password=",
-                            this.tb_password.Text,
-                            text
-                        });
+                        result = "server=" + this.tb_adress.Text + ";uid=" + this.tb_account.Text + ";password=" + this.tb_password.Text + text;
                     }
                 }
                 return result;
@@ -530,26 +461,25 @@ namespace Grid
             // Invoke is synchronous, so StringReload has copied the UI-built connection string
             // into publicLink before the next line reads it. clink reads controls, so it has to be
             // evaluated on the UI thread.
-            base.Invoke(new FormMain.ReloadString(this.StringReload));
+            this.Invoke(new ReloadString(this.StringReload));
             this.publicSC = new SqlConnection(this.publicLink);
             try
             {
                 this.publicSC.Open();
                 // GetAllDataBase touches list boxes and labels, so it runs on the UI thread via
                 // Invoke. The worker thread only opens the connection.
-                base.Invoke(new FormMain.ShowProgressDelegate(this.GetAllDataBase));
+                this.Invoke(new ShowProgressDelegate(this.GetAllDataBase));
             }
             catch (Exception ex)
             {
                 // A disconnect click resets the button text to str1 before the connect thread is
                 // aborted. So a failure from an attempt the user already abandoned is not shown;
                 // only a failure while still connecting (str2) gets a message box.
-                bool flag = this.uiButton_link.Text != this.str1;
-                if (flag)
+                if (this.uiButton_link.Text != this.str1)
                 {
                     MessageBox.Show(ex.Message, "失败");
                 }
-                base.Invoke(new FormMain.ReloadString(this.UIReload));
+                this.Invoke(new ReloadString(this.UIReload));
             }
         }
 
@@ -574,8 +504,7 @@ namespace Grid
         {
             // The button text is the connection state. str1 means idle, so this click connects.
             // str2 (connecting) or str3 (connected) means this click tears everything down.
-            bool flag = this.uiButton_link.Text != this.str1;
-            if (flag)
+            if (this.uiButton_link.Text != this.str1)
             {
                 this.SetOnly(false);
                 this.uiButton_link.Text = this.str1;
@@ -657,11 +586,9 @@ namespace Grid
         /// </summary>
         private void FormBar_KeyDown(object sender, KeyEventArgs e)
         {
-            bool alt = e.Alt;
-            if (alt)
+            if (e.Alt)
             {
-                Keys keyCode = e.KeyCode;
-                switch (keyCode)
+                switch (e.KeyCode)
                 {
                     case Keys.C:
                         this.uiCheckBox1.Checked = !this.uiCheckBox1.Checked;
@@ -717,8 +644,7 @@ namespace Grid
         /// </summary>
         private void uiListBox_d_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool flag = this.uiListBox_d.SelectedIndex != -1;
-            if (flag)
+            if (this.uiListBox_d.SelectedIndex != -1)
             {
                 try
                 {
@@ -737,34 +663,21 @@ namespace Grid
         /// </summary>
         private void uiListBox_t_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool @checked = this.rbClass.Checked;
-            if (@checked)
+            if (this.rbClass.Checked)
             {
                 this.RunClass();
             }
-            else
+            else if (this.rbGet.Checked)
             {
-                bool checked2 = this.rbGet.Checked;
-                if (checked2)
-                {
-                    this.RunGet();
-                }
-                else
-                {
-                    bool checked3 = this.rbUpdate.Checked;
-                    if (checked3)
-                    {
-                        this.RunUpdate();
-                    }
-                    else
-                    {
-                        bool checked4 = this.rbDelete.Checked;
-                        if (checked4)
-                        {
-                            this.RunDelete();
-                        }
-                    }
-                }
+                this.RunGet();
+            }
+            else if (this.rbUpdate.Checked)
+            {
+                this.RunUpdate();
+            }
+            else if (this.rbDelete.Checked)
+            {
+                this.RunDelete();
             }
         }
 
@@ -776,7 +689,7 @@ namespace Grid
             this.uiListBox_d.Items.Clear();
             // The filter is a case-insensitive substring match on the cached names. An empty
             // filter matches every name, because Contains("") is true.
-            foreach (string current in this.listDatabase.FindAll((string p) => p.ToUpper().Contains(this.uiTextBox_d.Text.ToUpper())))
+            foreach (string current in this.listDatabase.FindAll(p => p.ToUpper().Contains(this.uiTextBox_d.Text.ToUpper())))
             {
                 this.uiListBox_d.Items.Add(current);
             }
@@ -786,7 +699,7 @@ namespace Grid
         {
             this.ReloadTA(null);
             this.uiListBox_t.Items.Clear();
-            foreach (string current in this.listTable.FindAll((string p) => p.ToUpper().Contains(this.uiTextBox_t.Text.ToUpper())))
+            foreach (string current in this.listTable.FindAll(p => p.ToUpper().Contains(this.uiTextBox_t.Text.ToUpper())))
             {
                 this.uiListBox_t.Items.Add(current);
             }
@@ -796,13 +709,11 @@ namespace Grid
         {
             // The Model folder is created even when there are no tables to export.
             string text = Application.StartupPath + "/Model";
-            bool flag = !Directory.Exists(text);
-            if (flag)
+            if (!Directory.Exists(text))
             {
                 Directory.CreateDirectory(text);
             }
-            bool flag2 = this.uiListBox_t.Items.Count == 0;
-            if (flag2)
+            if (this.uiListBox_t.Items.Count == 0)
             {
                 MessageBox.Show("当前没有表的实体类可以生成");
             }
@@ -813,8 +724,7 @@ namespace Grid
                 // With no database selected, SelectedItem?.ToString() is null and concatenates as
                 // "". Files then land directly in Model/.
                 text = text + "/" + this.uiListBox_d.SelectedItem?.ToString();
-                bool flag3 = !Directory.Exists(text);
-                if (flag3)
+                if (!Directory.Exists(text))
                 {
                     Directory.CreateDirectory(text);
                 }
@@ -823,25 +733,15 @@ namespace Grid
                     // This iterates listTable, so every table of the database is written, not just
                     // those left after filtering. The Items.Count check above looks at the
                     // filtered list.
-                    using (List<string>.Enumerator enumerator = this.listTable.GetEnumerator())
+                    foreach (string current in this.listTable)
                     {
-                        while (enumerator.MoveNext())
-                        {
-                            string current = enumerator.Current;
-                            string text2 = Builder.BuilderSource(this.GetTable(current, ""), current, this.tb_namespace.Text.Trim(), this.checkBoxNotes.Checked);
-                            // The file is overwritten (append false) and written as UTF-8. Files
-                            // are named <table>.cs in Model/<database>/ under the startup path.
-                            StreamWriter streamWriter = new StreamWriter(string.Concat(new string[]
-                            {
-                                text,
-                                "/",
-                                current,
-                                ".cs"
-                            }), false, Encoding.UTF8);
-                            streamWriter.Write(text2);
-                            streamWriter.Flush();
-                            streamWriter.Close();
-                        }
+                        string text2 = Builder.BuilderSource(this.GetTable(current, ""), current, this.tb_namespace.Text.Trim(), this.checkBoxNotes.Checked);
+                        // The file is overwritten (append false) and written as UTF-8. Files are
+                        // named <table>.cs in Model/<database>/ under the startup path.
+                        StreamWriter streamWriter = new StreamWriter(text + "/" + current + ".cs", false, Encoding.UTF8);
+                        streamWriter.Write(text2);
+                        streamWriter.Flush();
+                        streamWriter.Close();
                     }
                 }
                 catch (Exception ex)
@@ -851,8 +751,7 @@ namespace Grid
                 this.uiButton1.Text = this.uiButton1.Tag.ToString();
                 // The prompt appears even after an error was shown, and opens whatever folder was
                 // reached.
-                bool flag4 = MessageBox.Show("是否打开文件夹", "文件生成完成", MessageBoxButtons.YesNo) == DialogResult.Yes;
-                if (flag4)
+                if (MessageBox.Show("是否打开文件夹", "文件生成完成", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     Process.Start(text);
                 }
@@ -874,8 +773,7 @@ namespace Grid
 
         private void button1_Click(object sender, EventArgs e)
         {
-            bool flag = this.uiListBox_t.Items.Count == 0;
-            if (flag)
+            if (this.uiListBox_t.Items.Count == 0)
             {
                 MessageBox.Show("当前没有表的实体类可以生成");
             }
@@ -890,11 +788,9 @@ namespace Grid
                 // them.
                 bool flag2 = this.tb_namespace.Text != "";
                 string text = this.tb_namespace.Text;
-                bool flag3 = flag2;
-                if (flag3)
+                if (flag2)
                 {
-                    bool flag4 = text == "";
-                    if (flag4)
+                    if (text == "")
                     {
                         text = "Models";
                     }
@@ -905,17 +801,12 @@ namespace Grid
                 }
                 // Like the file export, this covers all cached table names regardless of the
                 // filter.
-                using (List<string>.Enumerator enumerator = this.listTable.GetEnumerator())
+                foreach (string current in this.listTable)
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        string current = enumerator.Current;
-                        DataTable dataTable = this.GetTable(current, "");
-                        stringBuilder.AppendLine(Builder.BuilderSource(dataTable, current, "", this.checkBoxNotes.Checked));
-                    }
+                    DataTable dataTable = this.GetTable(current, "");
+                    stringBuilder.AppendLine(Builder.BuilderSource(dataTable, current, "", this.checkBoxNotes.Checked));
                 }
-                bool flag5 = flag2;
-                if (flag5)
+                if (flag2)
                 {
                     stringBuilder.AppendLine("}");
                 }
@@ -931,8 +822,7 @@ namespace Grid
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
