@@ -10,8 +10,8 @@ namespace Grid
     /// </summary>
     public class Builder
     {
-        static string str1 = "    ";
-        static string str2 = "        ";
+        static string indent = "    ";
+        static string doubleIndent = "        ";
 
         /// <summary>
         /// Capitalises only the first character; null or empty input yields an empty string rather
@@ -55,18 +55,18 @@ namespace Grid
                 }
                 // Emits the table description read from the first row's fourth column, so every
                 // row is assumed to carry the same table-level text there.
-                str.AppendLine(str1 + "/// <summary>");
-                str.AppendLine(str1 + "/// " + summary);
-                str.AppendLine(str1 + "/// </summary>");
+                str.AppendLine(indent + "/// <summary>");
+                str.AppendLine(indent + "/// " + summary);
+                str.AppendLine(indent + "/// </summary>");
             }
-            str.AppendLine(str1 + @"public class " + ToUpper(className));
-            str.AppendLine(str1 + "{");
+            str.AppendLine(indent + @"public class " + ToUpper(className));
+            str.AppendLine(indent + "{");
 
             // A table with no rows still yields a valid empty class body, with a marker comment in
             // it.
             if (table.Rows.Count == 0)
             {
-                str.AppendLine(str2 + "// 该表没有字段");
+                str.AppendLine(doubleIndent + "// 该表没有字段");
             }
             for (int i = 0; i < table.Rows.Count; i++)
             {
@@ -79,12 +79,12 @@ namespace Grid
                         // above is always true inside the loop.
                         summary = table.Rows[i].ItemArray[2].ToString();
                     }
-                    str.AppendLine(str2 + "/// <summary>");
-                    str.AppendLine(str2 + "/// " + summary);
-                    str.AppendLine(str2 + "/// </summary>");
+                    str.AppendLine(doubleIndent + "/// <summary>");
+                    str.AppendLine(doubleIndent + "/// " + summary);
+                    str.AppendLine(doubleIndent + "/// </summary>");
                 }
                 var r = table.Rows[i].ItemArray;
-                str.Append(str2);
+                str.Append(doubleIndent);
                 // Walks from -1 to Length-2 so slot -1 writes the modifier, slot 0 the mapped type
                 // and slot 1 the name; every later column is skipped.
                 for (int j = -1; j <= r.Length - 2; j++)
@@ -116,7 +116,7 @@ namespace Grid
                 str.AppendLine();
             }
 
-            str.AppendLine(str1 + "}");
+            str.AppendLine(indent + "}");
 
             if (nameSpace != "")
             {
@@ -140,16 +140,16 @@ namespace Grid
             str.AppendLine("as");
             str.AppendLine("begin");
             // 权限判断
-            str.AppendLine(str1 + "if (1=1) begin");
-            str.AppendLine(str1 + "set @msg = '没有该权限' ");
-            str.AppendLine(str1 + "return -1");
-            str.AppendLine(str1 + "end");
-            str.AppendLine(str1 + @"delete from " + tname);
+            str.AppendLine(indent + "if (1=1) begin");
+            str.AppendLine(indent + "set @msg = '没有该权限' ");
+            str.AppendLine(indent + "return -1");
+            str.AppendLine(indent + "end");
+            str.AppendLine(indent + @"delete from " + tname);
             // Wraps the id list in commas and matches ",id," fragments, so "3,12" deletes ids 3 and
             // 12 and not 2.
-            str.AppendLine(str1 + "where ',' + @id + ',' like '%,' + cast(id as varchar(30)) + ',%'");
-            str.AppendLine(str1 + "set @msg = '批量删除成功'");
-            str.AppendLine(str1 + "print @msg");
+            str.AppendLine(indent + "where ',' + @id + ',' like '%,' + cast(id as varchar(30)) + ',%'");
+            str.AppendLine(indent + "set @msg = '批量删除成功'");
+            str.AppendLine(indent + "print @msg");
             str.AppendLine("end");
             return str.ToString();
         }
@@ -190,10 +190,10 @@ namespace Grid
             {
                 // A null or zero @id selects insert, so the emitted script expects the table to
                 // have a column named id.
-                str.AppendLine(str1 + "if (@id is null or @id = 0) begin");
-                str.AppendLine(str1 + "set @id = dbo.GetStamp() --主键ID，需要自己写一个函数");
+                str.AppendLine(indent + "if (@id is null or @id = 0) begin");
+                str.AppendLine(indent + "set @id = dbo.GetStamp() --主键ID，需要自己写一个函数");
                 {
-                    str.Append(str1 + @"insert into " + tname + "(");
+                    str.Append(indent + @"insert into " + tname + "(");
                     for (int i = 0; i < table.Rows.Count; i++)
                     {
                         var row = table.Rows[i].ItemArray;
@@ -208,7 +208,7 @@ namespace Grid
                             str.Append(row[1].ToString() + @",");
                         }
                     }
-                    str.Append(str1 + @"values (");
+                    str.Append(indent + @"values (");
                     for (int i = 0; i < table.Rows.Count; i++)
                     {
                         var row = table.Rows[i].ItemArray;
@@ -221,12 +221,12 @@ namespace Grid
                             str.Append("@" + row[1].ToString() + @",");
                         }
                     }
-                    str.AppendLine(str1 + "set @msg = '新建成功'");
+                    str.AppendLine(indent + "set @msg = '新建成功'");
                 }
-                str.AppendLine(str1 + "end");
-                str.AppendLine(str1 + "else begin");
+                str.AppendLine(indent + "end");
+                str.AppendLine(indent + "else begin");
                 {
-                    str.AppendLine(str1 + "update " + tname + " set");
+                    str.AppendLine(indent + "update " + tname + " set");
                     for (int i = 0; i < table.Rows.Count; i++)
                     {
                         var row = table.Rows[i].ItemArray;
@@ -236,17 +236,17 @@ namespace Grid
                         {
                             // coalesce keeps the stored value when the parameter is null, so
                             // callers pass only the fields they change.
-                            str.AppendLine(str1 + name + " = coalesce(@" + name + "," + name + ")");
+                            str.AppendLine(indent + name + " = coalesce(@" + name + "," + name + ")");
                         }
                         else
                         {
-                            str.AppendLine(str1 + name + " = coalesce(@" + name + "," + name + "),");
+                            str.AppendLine(indent + name + " = coalesce(@" + name + "," + name + "),");
                         }
                     }
-                    str.AppendLine(str1 + "where id = @id");
-                    str.AppendLine(str1 + "set @msg = '修改成功' ");
+                    str.AppendLine(indent + "where id = @id");
+                    str.AppendLine(indent + "set @msg = '修改成功' ");
                 }
-                str.AppendLine(str1 + "end");
+                str.AppendLine(indent + "end");
                 str.AppendLine("end");
             }
             return str.ToString();
@@ -268,24 +268,24 @@ namespace Grid
             str.AppendLine("as");
             str.AppendLine("begin");
             {
-                str.AppendLine(str1 + "declare @startRow int, @endRow int");
+                str.AppendLine(indent + "declare @startRow int, @endRow int");
                 // With pageindex 3 and pagesize 10, startRow is 21 and endRow is 30, inclusive on
                 // both ends.
-                str.AppendLine(str1 + "set @startRow = (@pageindex - 1) * @pagesize +1");
-                str.AppendLine(str1 + "set @endRow = @startRow + @pagesize -1");
+                str.AppendLine(indent + "set @startRow = (@pageindex - 1) * @pagesize +1");
+                str.AppendLine(indent + "set @endRow = @startRow + @pagesize -1");
                 // Row numbers are ordered by id, so the table must have an id column for paging to
                 // work.
-                str.AppendLine(str1 + "select* from(select*, row_number() over (order by id asc) as _index from " + tname);
-                str.AppendLine(str1 + "--where name like '%' + @name + '%' ");
-                str.AppendLine(str1 + "--and (@datestart is null or dt > @datestart)");
-                str.AppendLine(str1 + "--and (@dateend is null or dt < @dateend)");
-                str.AppendLine(str1 + ") t");
-                str.AppendLine(str1 + "where (t._index between @startRow and @endRow)");
-                str.AppendLine(str1 + "set @total= (select count(*) from " + tname);
-                str.AppendLine(str1 + "--where name like '%' + @name + '%' ");
-                str.AppendLine(str1 + "--and (@datestart is null or dt > @datestart)");
-                str.AppendLine(str1 + "--and (@dateend is null or dt < @dateend)");
-                str.AppendLine(str1 + ")");
+                str.AppendLine(indent + "select* from(select*, row_number() over (order by id asc) as _index from " + tname);
+                str.AppendLine(indent + "--where name like '%' + @name + '%' ");
+                str.AppendLine(indent + "--and (@datestart is null or dt > @datestart)");
+                str.AppendLine(indent + "--and (@dateend is null or dt < @dateend)");
+                str.AppendLine(indent + ") t");
+                str.AppendLine(indent + "where (t._index between @startRow and @endRow)");
+                str.AppendLine(indent + "set @total= (select count(*) from " + tname);
+                str.AppendLine(indent + "--where name like '%' + @name + '%' ");
+                str.AppendLine(indent + "--and (@datestart is null or dt > @datestart)");
+                str.AppendLine(indent + "--and (@dateend is null or dt < @dateend)");
+                str.AppendLine(indent + ")");
             }
             str.AppendLine("end");
             return str.ToString();

@@ -57,11 +57,11 @@ namespace Grid
 
         private System.Windows.Forms.Button uiButton_link;
 
-        private System.Windows.Forms.CheckBox uiCheckBox1;
+        private System.Windows.Forms.CheckBox uiCheckBox_windows;
 
         private System.Windows.Forms.TextBox uiTextBox_d;
 
-        private System.Windows.Forms.RichTextBox uiRichTextBox1;
+        private System.Windows.Forms.RichTextBox uiRichTextBox_code;
 
         private System.Windows.Forms.TextBox uiTextBox_t;
 
@@ -79,7 +79,7 @@ namespace Grid
 
         private System.Windows.Forms.Panel panel6;
 
-        private System.Windows.Forms.Button uiButton1;
+        private System.Windows.Forms.Button uiButton_files;
 
         private System.Windows.Forms.Label uiLabel2;
 
@@ -87,7 +87,7 @@ namespace Grid
 
         private System.Windows.Forms.CheckBox checkBoxNotes;
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonMerge;
 
         private System.Windows.Forms.Label label_t;
 
@@ -107,11 +107,11 @@ namespace Grid
         /// These three texts are compared by value to track connection state, so they must stay
         /// distinct from each other and match the designer's initial button text.
         /// </summary>
-        private string str1 = "连接数据库(Alt+X)";
+        private string connectText = "连接数据库(Alt+X)";
 
-        private string str2 = "正在连接...(Alt+X)";
+        private string connectingText = "正在连接...(Alt+X)";
 
-        private string str3 = "断开数据库(Alt+X)";
+        private string disconnectText = "断开数据库(Alt+X)";
 
         /// <summary>
         /// Delegate types for the Invoke calls that marshal the connect thread's UI work back to
@@ -131,11 +131,11 @@ namespace Grid
             this.SetStyle(ControlStyles.DoubleBuffer, true);
             this.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             this.Text = "NetAutoCode（自动生成C#实体类和SQL Server的增删改查的存储过程）";
-            this.uiRichTextBox1.Text = "";
+            this.uiRichTextBox_code.Text = "";
             this.tb_namespace.Text = "";
             // This overrides the borderless style the designer sets, so the window can be resized.
             this.FormBorderStyle = FormBorderStyle.Sizable;
-            this.uiCheckBox1.Checked = true;
+            this.uiCheckBox_windows.Checked = true;
             this.KeyPreview = true;
             // Setting Text to "" fires TextChanged, which rebuilds the lists from the
             // field-initialized caches. Those caches are still empty at this point.
@@ -174,10 +174,10 @@ namespace Grid
         {
             if (this.uiListBox_t.SelectedIndex != -1)
             {
-                this.uiRichTextBox1.Text = "";
-                string text = this.uiListBox_t.SelectedItem.ToString();
-                DataTable table = this.GetTable(text, "");
-                this.uiRichTextBox1.Text = Builder.BuilderSource(table, text, this.tb_namespace.Text.Trim(), this.checkBoxNotes.Checked);
+                this.uiRichTextBox_code.Text = "";
+                string tableName = this.uiListBox_t.SelectedItem.ToString();
+                DataTable table = this.GetTable(tableName, "");
+                this.uiRichTextBox_code.Text = Builder.BuilderSource(table, tableName, this.tb_namespace.Text.Trim(), this.checkBoxNotes.Checked);
             }
         }
 
@@ -194,10 +194,10 @@ namespace Grid
         {
             if (this.uiListBox_t.SelectedIndex != -1)
             {
-                this.uiRichTextBox1.Text = "";
-                string text = this.uiListBox_t.SelectedItem.ToString();
-                DataTable table = this.GetTable(text, "");
-                this.uiRichTextBox1.Text = Builder.BuilderDelete(table, text, this.checkBoxNotes.Checked);
+                this.uiRichTextBox_code.Text = "";
+                string tableName = this.uiListBox_t.SelectedItem.ToString();
+                DataTable table = this.GetTable(tableName, "");
+                this.uiRichTextBox_code.Text = Builder.BuilderDelete(table, tableName, this.checkBoxNotes.Checked);
             }
         }
 
@@ -214,10 +214,10 @@ namespace Grid
         {
             if (this.uiListBox_t.SelectedIndex != -1)
             {
-                this.uiRichTextBox1.Text = "";
-                string text = this.uiListBox_t.SelectedItem.ToString();
-                DataTable table = this.GetTable(text, "");
-                this.uiRichTextBox1.Text = Builder.BuilderUpdate(table, text, this.checkBoxNotes.Checked);
+                this.uiRichTextBox_code.Text = "";
+                string tableName = this.uiListBox_t.SelectedItem.ToString();
+                DataTable table = this.GetTable(tableName, "");
+                this.uiRichTextBox_code.Text = Builder.BuilderUpdate(table, tableName, this.checkBoxNotes.Checked);
             }
         }
 
@@ -234,10 +234,10 @@ namespace Grid
         {
             if (this.uiListBox_t.SelectedIndex != -1)
             {
-                this.uiRichTextBox1.Text = "";
-                string text = this.uiListBox_t.SelectedItem.ToString();
-                DataTable table = this.GetTable(text, "");
-                this.uiRichTextBox1.Text = Builder.BuilderGet(table, text, this.checkBoxNotes.Checked);
+                this.uiRichTextBox_code.Text = "";
+                string tableName = this.uiListBox_t.SelectedItem.ToString();
+                DataTable table = this.GetTable(tableName, "");
+                this.uiRichTextBox_code.Text = Builder.BuilderGet(table, tableName, this.checkBoxNotes.Checked);
             }
         }
 
@@ -385,10 +385,11 @@ namespace Grid
                 this.publicSC.Close();
                 MessageBox.Show(ex.Message);
             }
-            // This runs even when the query above failed. The button then still switches to str3,
-            // and the next click takes the disconnect path, which re-enables the inputs.
+            // This runs even when the query above failed. The button then still switches to
+            // disconnectText, and the next click takes the disconnect path, which re-enables the
+            // inputs.
             this.SetOnly(true);
-            this.uiButton_link.Text = this.str3;
+            this.uiButton_link.Text = this.disconnectText;
             return arrayList;
         }
 
@@ -402,7 +403,7 @@ namespace Grid
                 this.tb_account.TabStop = false;
                 this.tb_password.ReadOnly = true;
                 this.tb_password.TabStop = false;
-                this.uiCheckBox1.Enabled = false;
+                this.uiCheckBox_windows.Enabled = false;
             }
             else
             {
@@ -412,7 +413,7 @@ namespace Grid
                 this.tb_account.TabStop = true;
                 this.tb_password.ReadOnly = false;
                 this.tb_password.TabStop = true;
-                this.uiCheckBox1.Enabled = true;
+                this.uiCheckBox_windows.Enabled = true;
             }
         }
 
@@ -426,30 +427,30 @@ namespace Grid
         {
             get
             {
-                string text = ";Connection Timeout = 2";
+                string timeout = ";Connection Timeout = 2";
                 string result;
-                if (this.uiCheckBox1.Checked)
+                if (this.uiCheckBox_windows.Checked)
                 {
                     // GetAllTable and GetTable read this property, so they always query the
                     // database selected at the moment of the call.
                     if (this.uiListBox_d.Items.Count > 0 && this.uiListBox_d.SelectedIndex != -1)
                     {
-                        result = "Data Source=" + this.tb_adress.Text + ";Integrated Security=SSPI;Initial Catalog=" + this.uiListBox_d.SelectedItem?.ToString() + text;
+                        result = "Data Source=" + this.tb_adress.Text + ";Integrated Security=SSPI;Initial Catalog=" + this.uiListBox_d.SelectedItem?.ToString() + timeout;
                     }
                     else
                     {
-                        result = "Data Source=" + this.tb_adress.Text + ";Integrated Security=SSPI;" + text;
+                        result = "Data Source=" + this.tb_adress.Text + ";Integrated Security=SSPI;" + timeout;
                     }
                 }
                 else
                 {
                     if (this.uiListBox_d.Items.Count > 0 && this.uiListBox_d.SelectedIndex != -1)
                     {
-                        result = "server=" + this.tb_adress.Text + ";uid=" + this.tb_account.Text + ";password=" + this.tb_password.Text + ";database=" + this.uiListBox_d.SelectedItem?.ToString() + text;
+                        result = "server=" + this.tb_adress.Text + ";uid=" + this.tb_account.Text + ";password=" + this.tb_password.Text + ";database=" + this.uiListBox_d.SelectedItem?.ToString() + timeout;
                     }
                     else
                     {
-                        result = "server=" + this.tb_adress.Text + ";uid=" + this.tb_account.Text + ";password=" + this.tb_password.Text + text;
+                        result = "server=" + this.tb_adress.Text + ";uid=" + this.tb_account.Text + ";password=" + this.tb_password.Text + timeout;
                     }
                 }
                 return result;
@@ -472,10 +473,10 @@ namespace Grid
             }
             catch (Exception ex)
             {
-                // A disconnect click resets the button text to str1 before the connect thread is
-                // aborted. So a failure from an attempt the user already abandoned is not shown;
-                // only a failure while still connecting (str2) gets a message box.
-                if (this.uiButton_link.Text != this.str1)
+                // A disconnect click resets the button text to connectText before the connect thread
+                // is aborted. So a failure from an attempt the user already abandoned is not shown;
+                // only a failure while still connecting (connectingText) gets a message box.
+                if (this.uiButton_link.Text != this.connectText)
                 {
                     MessageBox.Show(ex.Message, "失败");
                 }
@@ -485,7 +486,7 @@ namespace Grid
 
         public void StringReload()
         {
-            this.uiButton_link.Text = this.str2;
+            this.uiButton_link.Text = this.connectingText;
             this.publicLink = this.clink;
         }
 
@@ -497,17 +498,17 @@ namespace Grid
         public void UIReload()
         {
             this.SetOnly(false);
-            this.uiButton_link.Text = this.str1;
+            this.uiButton_link.Text = this.connectText;
         }
 
-        private void uiButton_link_Click_1(object sender, EventArgs e)
+        private void uiButton_link_Click(object sender, EventArgs e)
         {
-            // The button text is the connection state. str1 means idle, so this click connects.
-            // str2 (connecting) or str3 (connected) means this click tears everything down.
-            if (this.uiButton_link.Text != this.str1)
+            // The button text is the connection state. connectText means idle, so this click
+            // connects. connectingText or disconnectText means this click tears everything down.
+            if (this.uiButton_link.Text != this.connectText)
             {
                 this.SetOnly(false);
-                this.uiButton_link.Text = this.str1;
+                this.uiButton_link.Text = this.connectText;
                 // StopLink runs on its own background thread so the click handler returns without
                 // waiting for the connect thread. It is handed this click's connect thread, so a
                 // connect click that comes before it runs keeps its own thread.
@@ -515,7 +516,7 @@ namespace Grid
                 {
                     IsBackground = true
                 }.Start(this.progressThread);
-                this.uiButton_link.Text = this.str1;
+                this.uiButton_link.Text = this.connectText;
                 // ReloadDB(null) detaches DataSource first. A WinForms ListBox throws when Items
                 // is modified while a DataSource is bound, so the Items.Clear below depends on
                 // this order.
@@ -523,7 +524,7 @@ namespace Grid
                 this.uiListBox_d.Items.Clear();
                 this.ReloadTA(null);
                 this.uiListBox_t.Items.Clear();
-                this.uiRichTextBox1.Text = "";
+                this.uiRichTextBox_code.Text = "";
             }
             else
             {
@@ -584,14 +585,14 @@ namespace Grid
         /// KeyPreview lets the form see Alt shortcuts before the focused control does. Setting a
         /// radio's Checked here fires its CheckedChanged, which regenerates the output.
         /// </summary>
-        private void FormBar_KeyDown(object sender, KeyEventArgs e)
+        private void FormMain_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Alt)
             {
                 switch (e.KeyCode)
                 {
                     case Keys.C:
-                        this.uiCheckBox1.Checked = !this.uiCheckBox1.Checked;
+                        this.uiCheckBox_windows.Checked = !this.uiCheckBox_windows.Checked;
                         return;
 
                     case Keys.D:
@@ -619,17 +620,17 @@ namespace Grid
                         return;
 
                     case Keys.V:
-                        this.uiButton1_Click(this, e);
+                        this.uiButton_files_Click(this, e);
                         return;
 
                     // Alt+X behaves exactly like clicking the connect button, including the state
                     // check on its text.
                     case Keys.X:
-                        this.uiButton_link_Click_1(this, e);
+                        this.uiButton_link_Click(this, e);
                         return;
 
                     case Keys.Z:
-                        this.button1_Click(this, e);
+                        this.buttonMerge_Click(this, e);
                         return;
 
                     default:
@@ -705,13 +706,13 @@ namespace Grid
             }
         }
 
-        private void uiButton1_Click(object sender, EventArgs e)
+        private void uiButton_files_Click(object sender, EventArgs e)
         {
             // The Model folder is created even when there are no tables to export.
-            string text = Application.StartupPath + "/Model";
-            if (!Directory.Exists(text))
+            string folder = Application.StartupPath + "/Model";
+            if (!Directory.Exists(folder))
             {
-                Directory.CreateDirectory(text);
+                Directory.CreateDirectory(folder);
             }
             if (this.uiListBox_t.Items.Count == 0)
             {
@@ -719,14 +720,14 @@ namespace Grid
             }
             else
             {
-                this.uiButton1.Text = "正在生成...";
+                this.uiButton_files.Text = "正在生成...";
                 Thread.Sleep(100);
                 // With no database selected, SelectedItem?.ToString() is null and concatenates as
                 // "". Files then land directly in Model/.
-                text = text + "/" + this.uiListBox_d.SelectedItem?.ToString();
-                if (!Directory.Exists(text))
+                folder = folder + "/" + this.uiListBox_d.SelectedItem?.ToString();
+                if (!Directory.Exists(folder))
                 {
-                    Directory.CreateDirectory(text);
+                    Directory.CreateDirectory(folder);
                 }
                 try
                 {
@@ -735,11 +736,11 @@ namespace Grid
                     // filtered list.
                     foreach (string current in this.listTable)
                     {
-                        string text2 = Builder.BuilderSource(this.GetTable(current, ""), current, this.tb_namespace.Text.Trim(), this.checkBoxNotes.Checked);
+                        string source = Builder.BuilderSource(this.GetTable(current, ""), current, this.tb_namespace.Text.Trim(), this.checkBoxNotes.Checked);
                         // The file is overwritten (append false) and written as UTF-8. Files are
                         // named <table>.cs in Model/<database>/ under the startup path.
-                        StreamWriter streamWriter = new StreamWriter(text + "/" + current + ".cs", false, Encoding.UTF8);
-                        streamWriter.Write(text2);
+                        StreamWriter streamWriter = new StreamWriter(folder + "/" + current + ".cs", false, Encoding.UTF8);
+                        streamWriter.Write(source);
                         streamWriter.Flush();
                         streamWriter.Close();
                     }
@@ -748,12 +749,12 @@ namespace Grid
                 {
                     MessageBox.Show(ex.Message, "失败");
                 }
-                this.uiButton1.Text = this.uiButton1.Tag.ToString();
+                this.uiButton_files.Text = this.uiButton_files.Tag.ToString();
                 // The prompt appears even after an error was shown, and opens whatever folder was
                 // reached.
                 if (MessageBox.Show("是否打开文件夹", "文件生成完成", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    Process.Start(text);
+                    Process.Start(folder);
                 }
             }
         }
@@ -771,7 +772,7 @@ namespace Grid
             this.uiTextBox_t.Focus();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonMerge_Click(object sender, EventArgs e)
         {
             if (this.uiListBox_t.Items.Count == 0)
             {
@@ -779,24 +780,24 @@ namespace Grid
             }
             else
             {
-                this.button1.Text = "正在生成...";
-                this.uiRichTextBox1.Text = "";
+                this.buttonMerge.Text = "正在生成...";
+                this.uiRichTextBox_code.Text = "";
                 Thread.Sleep(100);
                 StringBuilder stringBuilder = new StringBuilder();
                 // The namespace block is emitted only when the box is non-empty. Each class is
                 // built with an empty namespace so that one shared block, if any, encloses all of
                 // them.
-                bool flag2 = this.tb_namespace.Text != "";
-                string text = this.tb_namespace.Text;
-                if (flag2)
+                bool hasNamespace = this.tb_namespace.Text != "";
+                string nameSpace = this.tb_namespace.Text;
+                if (hasNamespace)
                 {
-                    if (text == "")
+                    if (nameSpace == "")
                     {
-                        text = "Models";
+                        nameSpace = "Models";
                     }
                     stringBuilder.AppendLine("using System;");
                     stringBuilder.AppendLine();
-                    stringBuilder.AppendLine("namespace " + text);
+                    stringBuilder.AppendLine("namespace " + nameSpace);
                     stringBuilder.AppendLine("{");
                 }
                 // Like the file export, this covers all cached table names regardless of the
@@ -806,12 +807,12 @@ namespace Grid
                     DataTable dataTable = this.GetTable(current, "");
                     stringBuilder.AppendLine(Builder.BuilderSource(dataTable, current, "", this.checkBoxNotes.Checked));
                 }
-                if (flag2)
+                if (hasNamespace)
                 {
                     stringBuilder.AppendLine("}");
                 }
-                this.uiRichTextBox1.Text = stringBuilder.ToString();
-                this.button1.Text = this.button1.Tag.ToString();
+                this.uiRichTextBox_code.Text = stringBuilder.ToString();
+                this.buttonMerge.Text = this.buttonMerge.Tag.ToString();
             }
         }
 
@@ -843,10 +844,10 @@ namespace Grid
             this.tb_password = new System.Windows.Forms.TextBox();
             this.panel5 = new System.Windows.Forms.Panel();
             this.checkBoxNotes = new System.Windows.Forms.CheckBox();
-            this.uiCheckBox1 = new System.Windows.Forms.CheckBox();
+            this.uiCheckBox_windows = new System.Windows.Forms.CheckBox();
             this.uiButton_link = new System.Windows.Forms.Button();
             this.uiTextBox_d = new System.Windows.Forms.TextBox();
-            this.uiRichTextBox1 = new System.Windows.Forms.RichTextBox();
+            this.uiRichTextBox_code = new System.Windows.Forms.RichTextBox();
             this.uiTextBox_t = new System.Windows.Forms.TextBox();
             this.uiPanel_d = new System.Windows.Forms.Panel();
             this.uiListBox_d = new System.Windows.Forms.ListBox();
@@ -857,10 +858,10 @@ namespace Grid
             this.panel6 = new System.Windows.Forms.Panel();
             this.label_t = new System.Windows.Forms.Label();
             this.label_d = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonMerge = new System.Windows.Forms.Button();
             this.uiLabel2 = new System.Windows.Forms.Label();
             this.tb_namespace = new System.Windows.Forms.TextBox();
-            this.uiButton1 = new System.Windows.Forms.Button();
+            this.uiButton_files = new System.Windows.Forms.Button();
             this.rbGet = new System.Windows.Forms.RadioButton();
             this.rbUpdate = new System.Windows.Forms.RadioButton();
             this.rbDelete = new System.Windows.Forms.RadioButton();
@@ -952,7 +953,7 @@ namespace Grid
             this.tb_password.Size = new System.Drawing.Size(140, 29);
             this.tb_password.TabIndex = 3;
             this.tb_password.Text = "tb_password";
-            this.panel5.Controls.Add(this.uiCheckBox1);
+            this.panel5.Controls.Add(this.uiCheckBox_windows);
             this.panel5.Controls.Add(this.buttonUpgrade);
             this.panel5.Controls.Add(this.uiButton_link);
             this.panel5.Location = new System.Drawing.Point(471, 3);
@@ -969,16 +970,16 @@ namespace Grid
             this.checkBoxNotes.TabIndex = 2;
             this.checkBoxNotes.TabStop = false;
             this.checkBoxNotes.Text = "显示实体类注释(Alt+G)";
-            this.uiCheckBox1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.uiCheckBox1.Font = new System.Drawing.Font("微软雅黑", 12f);
-            this.uiCheckBox1.Location = new System.Drawing.Point(3, 0);
-            this.uiCheckBox1.MinimumSize = new System.Drawing.Size(1, 1);
-            this.uiCheckBox1.Name = "uiCheckBox1";
-            this.uiCheckBox1.Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
-            this.uiCheckBox1.Size = new System.Drawing.Size(238, 25);
-            this.uiCheckBox1.TabIndex = 1;
-            this.uiCheckBox1.TabStop = false;
-            this.uiCheckBox1.Text = "Windows身份登录(Alt+C)";
+            this.uiCheckBox_windows.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.uiCheckBox_windows.Font = new System.Drawing.Font("微软雅黑", 12f);
+            this.uiCheckBox_windows.Location = new System.Drawing.Point(3, 0);
+            this.uiCheckBox_windows.MinimumSize = new System.Drawing.Size(1, 1);
+            this.uiCheckBox_windows.Name = "uiCheckBox_windows";
+            this.uiCheckBox_windows.Padding = new System.Windows.Forms.Padding(10, 0, 0, 0);
+            this.uiCheckBox_windows.Size = new System.Drawing.Size(238, 25);
+            this.uiCheckBox_windows.TabIndex = 1;
+            this.uiCheckBox_windows.TabStop = false;
+            this.uiCheckBox_windows.Text = "Windows身份登录(Alt+C)";
             this.uiButton_link.Cursor = System.Windows.Forms.Cursors.Hand;
             this.uiButton_link.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.uiButton_link.Font = new System.Drawing.Font("微软雅黑", 12f);
@@ -989,7 +990,7 @@ namespace Grid
             this.uiButton_link.TabIndex = 0;
             this.uiButton_link.TabStop = false;
             this.uiButton_link.Text = "连接数据库(Alt+X)";
-            this.uiButton_link.Click += new System.EventHandler(this.uiButton_link_Click_1);
+            this.uiButton_link.Click += new System.EventHandler(this.uiButton_link_Click);
             this.uiTextBox_d.Cursor = System.Windows.Forms.Cursors.IBeam;
             this.uiTextBox_d.Dock = System.Windows.Forms.DockStyle.Top;
             this.uiTextBox_d.Font = new System.Drawing.Font("微软雅黑", 12f);
@@ -1001,17 +1002,17 @@ namespace Grid
             this.uiTextBox_d.TabIndex = 4;
             this.uiTextBox_d.Text = "uiTextBox_d";
             this.uiTextBox_d.TextChanged += new System.EventHandler(this.uiTextBox_d_TextChanged);
-            this.uiRichTextBox1.AutoWordSelection = true;
-            this.uiRichTextBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.uiRichTextBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.uiRichTextBox1.Font = new System.Drawing.Font("微软雅黑", 12f);
-            this.uiRichTextBox1.Location = new System.Drawing.Point(0, 0);
-            this.uiRichTextBox1.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
-            this.uiRichTextBox1.MinimumSize = new System.Drawing.Size(4, 4);
-            this.uiRichTextBox1.Name = "uiRichTextBox1";
-            this.uiRichTextBox1.Size = new System.Drawing.Size(578, 329);
-            this.uiRichTextBox1.TabIndex = 6;
-            this.uiRichTextBox1.Text = "uiRichTextBox1";
+            this.uiRichTextBox_code.AutoWordSelection = true;
+            this.uiRichTextBox_code.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.uiRichTextBox_code.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.uiRichTextBox_code.Font = new System.Drawing.Font("微软雅黑", 12f);
+            this.uiRichTextBox_code.Location = new System.Drawing.Point(0, 0);
+            this.uiRichTextBox_code.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.uiRichTextBox_code.MinimumSize = new System.Drawing.Size(4, 4);
+            this.uiRichTextBox_code.Name = "uiRichTextBox_code";
+            this.uiRichTextBox_code.Size = new System.Drawing.Size(578, 329);
+            this.uiRichTextBox_code.TabIndex = 6;
+            this.uiRichTextBox_code.Text = "uiRichTextBox1";
             this.uiTextBox_t.Cursor = System.Windows.Forms.Cursors.IBeam;
             this.uiTextBox_t.Dock = System.Windows.Forms.DockStyle.Top;
             this.uiTextBox_t.Font = new System.Drawing.Font("微软雅黑", 12f);
@@ -1079,7 +1080,7 @@ namespace Grid
             this.uiPanel_base.Size = new System.Drawing.Size(800, 474);
             this.uiPanel_base.TabIndex = 7;
             this.uiPanel_base.Text = "uiPanel1";
-            this.panel2.Controls.Add(this.uiRichTextBox1);
+            this.panel2.Controls.Add(this.uiRichTextBox_code);
             this.panel2.Controls.Add(this.panel6);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel2.Location = new System.Drawing.Point(222, 0);
@@ -1093,10 +1094,10 @@ namespace Grid
             this.panel6.Controls.Add(this.rbGet);
             this.panel6.Controls.Add(this.label_t);
             this.panel6.Controls.Add(this.label_d);
-            this.panel6.Controls.Add(this.button1);
+            this.panel6.Controls.Add(this.buttonMerge);
             this.panel6.Controls.Add(this.uiLabel2);
             this.panel6.Controls.Add(this.tb_namespace);
-            this.panel6.Controls.Add(this.uiButton1);
+            this.panel6.Controls.Add(this.uiButton_files);
             this.panel6.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel6.Location = new System.Drawing.Point(0, 329);
             this.panel6.Name = "panel6";
@@ -1118,18 +1119,18 @@ namespace Grid
             this.label_d.Tag = "个数据库";
             this.label_d.Text = "999个数据库";
             this.label_d.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.button1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.button1.Font = new System.Drawing.Font("微软雅黑", 12f);
-            this.button1.Location = new System.Drawing.Point(9, 108);
-            this.button1.MinimumSize = new System.Drawing.Size(1, 1);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(293, 29);
-            this.button1.TabIndex = 10;
-            this.button1.TabStop = false;
-            this.button1.Tag = "所有类合并(Alt+Z)";
-            this.button1.Text = "所选数据库表合并一个实体类(Alt+Z)";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonMerge.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.buttonMerge.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.buttonMerge.Font = new System.Drawing.Font("微软雅黑", 12f);
+            this.buttonMerge.Location = new System.Drawing.Point(9, 108);
+            this.buttonMerge.MinimumSize = new System.Drawing.Size(1, 1);
+            this.buttonMerge.Name = "buttonMerge";
+            this.buttonMerge.Size = new System.Drawing.Size(293, 29);
+            this.buttonMerge.TabIndex = 10;
+            this.buttonMerge.TabStop = false;
+            this.buttonMerge.Tag = "所有类合并(Alt+Z)";
+            this.buttonMerge.Text = "所选数据库表合并一个实体类(Alt+Z)";
+            this.buttonMerge.Click += new System.EventHandler(this.buttonMerge_Click);
             this.uiLabel2.Font = new System.Drawing.Font("微软雅黑", 12f);
             this.uiLabel2.Location = new System.Drawing.Point(7, 11);
             this.uiLabel2.Name = "uiLabel2";
@@ -1146,18 +1147,18 @@ namespace Grid
             this.tb_namespace.Size = new System.Drawing.Size(81, 29);
             this.tb_namespace.TabIndex = 8;
             this.tb_namespace.Text = "uiTextBox1";
-            this.uiButton1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.uiButton1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.uiButton1.Font = new System.Drawing.Font("微软雅黑", 12f);
-            this.uiButton1.Location = new System.Drawing.Point(312, 108);
-            this.uiButton1.MinimumSize = new System.Drawing.Size(1, 1);
-            this.uiButton1.Name = "uiButton1";
-            this.uiButton1.Size = new System.Drawing.Size(258, 29);
-            this.uiButton1.TabIndex = 7;
-            this.uiButton1.TabStop = false;
-            this.uiButton1.Tag = "生成多个类文件(Alt+V)";
-            this.uiButton1.Text = "所选数据库生成多个类文件(Alt+V)";
-            this.uiButton1.Click += new System.EventHandler(this.uiButton1_Click);
+            this.uiButton_files.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.uiButton_files.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.uiButton_files.Font = new System.Drawing.Font("微软雅黑", 12f);
+            this.uiButton_files.Location = new System.Drawing.Point(312, 108);
+            this.uiButton_files.MinimumSize = new System.Drawing.Size(1, 1);
+            this.uiButton_files.Name = "uiButton_files";
+            this.uiButton_files.Size = new System.Drawing.Size(258, 29);
+            this.uiButton_files.TabIndex = 7;
+            this.uiButton_files.TabStop = false;
+            this.uiButton_files.Tag = "生成多个类文件(Alt+V)";
+            this.uiButton_files.Text = "所选数据库生成多个类文件(Alt+V)";
+            this.uiButton_files.Click += new System.EventHandler(this.uiButton_files_Click);
             this.rbGet.AutoSize = true;
             this.rbGet.Location = new System.Drawing.Point(307, 46);
             this.rbGet.Name = "rbGet";
@@ -1210,7 +1211,7 @@ namespace Grid
             this.Name = "FormMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "SQL Server";
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormBar_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormMain_KeyDown);
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.flowLayoutPanel1.ResumeLayout(false);

@@ -103,7 +103,7 @@ namespace Grid.Tests
             return Get<ListBox>(list).Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
 
-        private string Output => Get<RichTextBox>("uiRichTextBox1").Text;
+        private string Output => Get<RichTextBox>("uiRichTextBox_code").Text;
 
         private void Connect()
         {
