@@ -75,7 +75,7 @@ namespace Grid
                     var summary = "";
                     if (table.Rows.Count > 0)
                     {
-                        // The fifth column of each row holds the column description; the guard
+                        // The third column of each row holds the column description; the guard
                         // above is always true inside the loop.
                         summary = table.Rows[i].ItemArray[2].ToString();
                     }
