@@ -126,17 +126,17 @@ namespace Grid
             this.InitializeComponent();
             // UserPaint with AllPaintingInWmPaint and DoubleBuffer turns on double-buffered
             // drawing for the form.
-            this.SetStyle(ControlStyles.UserPaint, true);
-            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
-            this.SetStyle(ControlStyles.DoubleBuffer, true);
-            this.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
+            base.SetStyle(ControlStyles.UserPaint, true);
+            base.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            base.SetStyle(ControlStyles.DoubleBuffer, true);
+            base.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             this.Text = "NetAutoCode（自动生成C#实体类和SQL Server的增删改查的存储过程）";
             this.uiRichTextBox_code.Text = "";
             this.tb_namespace.Text = "";
             // This overrides the borderless style the designer sets, so the window can be resized.
-            this.FormBorderStyle = FormBorderStyle.Sizable;
+            base.FormBorderStyle = FormBorderStyle.Sizable;
             this.uiCheckBox_windows.Checked = true;
-            this.KeyPreview = true;
+            base.KeyPreview = true;
             // Setting Text to "" fires TextChanged, which rebuilds the lists from the
             // field-initialized caches. Those caches are still empty at this point.
             this.uiTextBox_d.Text = "";
@@ -462,14 +462,14 @@ namespace Grid
             // Invoke is synchronous, so StringReload has copied the UI-built connection string
             // into publicLink before the next line reads it. clink reads controls, so it has to be
             // evaluated on the UI thread.
-            this.Invoke(new ReloadString(this.StringReload));
+            base.Invoke(new ReloadString(this.StringReload));
             this.publicSC = new SqlConnection(this.publicLink);
             try
             {
                 this.publicSC.Open();
                 // GetAllDataBase touches list boxes and labels, so it runs on the UI thread via
                 // Invoke. The worker thread only opens the connection.
-                this.Invoke(new ShowProgressDelegate(this.GetAllDataBase));
+                base.Invoke(new ShowProgressDelegate(this.GetAllDataBase));
             }
             catch (Exception ex)
             {
@@ -480,7 +480,7 @@ namespace Grid
                 {
                     MessageBox.Show(ex.Message, "失败");
                 }
-                this.Invoke(new ReloadString(this.UIReload));
+                base.Invoke(new ReloadString(this.UIReload));
             }
         }
 
